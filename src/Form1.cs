@@ -111,10 +111,13 @@ namespace KyToKhai
         {
             try
             {
-                X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-                store.Open(OpenFlags.OpenExistingOnly);
-                X509Certificate2Collection certs = X509Certificate2UI.SelectFromCollection(store.Certificates, "Chọn chứng thư số",
-                    "Chọn chứng thư số để ký tờ khai", X509SelectionFlag.SingleSelection);
+                X509Certificate2Collection certs;
+                using (X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser))
+                {
+                    store.Open(OpenFlags.OpenExistingOnly);
+                    certs = X509Certificate2UI.SelectFromCollection(store.Certificates, "Chọn chứng thư số",
+                        "Chọn chứng thư số để ký tờ khai", X509SelectionFlag.SingleSelection);
+                }
 
                 // Cancelling the picker gives an empty collection.
                 if (certs.Count == 0)
